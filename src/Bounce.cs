@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Bounce : MonoBehaviour {
+
+    public Bounce()
+    {
+    }
+    
+}

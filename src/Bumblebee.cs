@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Bumblebee : EnemyObject
+{
+
+    #region - - - - - - Init Values - - - - - -
+    protected override void initValues()
+    {
+        
+    }
+    #endregion
+
+    #region - - - - - - Push Player - - - - - -
+
+    protected override void pushPlayer(GameObject colliderObject, Collision collision)
+    {
+        base.pushPlayer(collision.collider.gameObject, collision);
+    }
+    #endregion
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Lava : EnemyObject {
+
+    #region - - - - - - Init Values - - - - - -
+    protected override void initValues()
+    {
+
+    }
+    #endregion
+
+    #region - - - - - - Push Player - - - - - -
+
+    protected override void pushPlayer(GameObject colliderObject, Collision collision)
+    {
+        base.pushPlayer(collision.collider.gameObject, collision);
+    }
+    #endregion
+}

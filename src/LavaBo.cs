@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class LavaBo : MonoBehaviour {
+
+    public GameObject Lava;
+    private Material LavaMat;
+    public float Layer1Speed;
+
+    void Start() {
+        LavaMat = Lava.renderer.material;
+
+        Layer1Speed /= 100;
+    }
+
+    // Update is called once per frame
+    void Update() {
+        Vector2 down = new Vector2(1, 0);
+        LavaMat.mainTextureOffset = LavaMat.mainTextureOffset-down*Layer1Speed*Time.deltaTime*-1;
+    }
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LeaderboardEntry {
+
+	public string username;
+	public string crystalplayerid;
+	public string position;
+	public double score;
+	public string percentile;
+}

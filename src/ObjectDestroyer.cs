@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class ObjectDestroyer : MonoBehaviour {
+
+    GameAudio myGameAudio;
+
+    public GameObject[] Affectables;
+
+	void Start () 
+	{
+        myGameAudio = (GameAudio)this.GetComponent(typeof(GameAudio));
+    }
+
+    void OnTriggerEnter(Collider colliderObject)
+    {
+        foreach (GameObject affected in Affectables)
+        {
+            GameObject hitCollider = colliderObject.gameObject;
+            if (hitCollider.name.StartsWith(affected.name))
+            {
+                if (myGameAudio != null) myGameAudio.PlayAudio(myGameAudio.DoDmgAudio, false, false, Vector3.zero, false);
+                callChild(hitCollider);
+                destroyCollidingObject(hitCollider);
+            }
+        }
+    }
+
+    private void destroyCollidingObject(GameObject root)
+    {
+        EnemyObject eo = (EnemyObject)root.GetComponent(typeof(EnemyObject));
+        if (eo != null)
+        {
+            eo.DestroyMe();
+        }
+        else
+        {
+            Collectable col = (Collectable)root.GetComponent(typeof(Collectable));
+            if (col != null) {
+                col.CallDestroy();
+            }
+        }
+    }
+
+    protected virtual void callChild(GameObject colliderObject) { }
+
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class ObjectDestroyerTrigger : Trigger {
+	
+	private GameAudio myGameAudio;
+	public GameObject[] Affectables;
+	
+	public void Start () {
+		myGameAudio = (GameAudio)GetComponent(typeof(GameAudio));
+	}
+	
+	void OnTriggerEnter(Collider colliderObject) {
+        foreach (GameObject affectedObject in Affectables) {
+			GameObject staleObject = colliderObject.gameObject;
+			if (staleObject.name.StartsWith(affectedObject.name)) {
+				if (myGameAudio != null) {
+					myGameAudio.PlayAudio(myGameAudio.DoDmgAudio, false, false, Vector3.zero, false);
+				}
+				callChild(staleObject);
+				destroyCollidingObject(staleObject);
+				if (!hasFired && OneShot) {
+					TriggerMe();
+					hasFired = true;
+				}
+			}
+		}        
+	}
+	
+	private void destroyCollidingObject(GameObject root) {
+		 EnemyObject tempEnemyObject = (EnemyObject)root.GetComponent(typeof(EnemyObject));
+        if (tempEnemyObject != null) {
+            tempEnemyObject.DestroyMe();
+        } else {
+            Collectable tempCollectible = (Collectable)root.GetComponent(typeof(Collectable));
+            if (tempCollectible != null) {
+                tempCollectible.CallDestroy();
+            }
+        }
+	}
+	
+	protected virtual void callChild(GameObject colliderObject) {
+	}
+}

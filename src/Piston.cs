@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Piston : EnemyObject {
+
+   #region - - - - - - Init Values - - - - - -
+    protected override void initValues()
+    {
+
+    }
+    #endregion
+
+    #region - - - - - - Push Player - - - - - -
+
+    protected override void pushPlayer(GameObject colliderObject, Collision collision)
+    {
+        base.pushPlayer(collision.collider.gameObject, collision);
+    }
+    #endregion
+
+    internal override void ChildTriggerEntered()
+    {
+        
+    }
+
+    internal override void ChildTriggerExited()
+    {
+        
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SubMenuWebsite : MonoBehaviour {
+	public void GotoWebsite() {
+		Application.OpenURL("http://www.gamestudio.example");
+	}
+}
