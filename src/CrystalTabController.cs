@@ -1,8 +1,8 @@
 /*
  * Shows the pull-up tabs for gifting, challenges, leaderboards and achievements on the right edge,
  * but only while GameStateController.GetCrystal() is true. The tabs are listed and enabled in
- * Start. UIDeactivated, the handler that RemoveUIEvent detaches from UIDeactivatedEvent, enables
- * them again unless play was pressed.
+ * Start, which also attaches UIDeactivated to UIDeactivatedEvent (RemoveUIEvent detaches it);
+ * UIDeactivated enables them again unless play was pressed.
  */
 using UnityEngine;
 using System.Collections;
@@ -25,6 +25,7 @@ public class CrystalTabController : MonoBehaviour {
 		tabs.Add("leaderboards");
 		tabs.Add("achievements");
 		
+		CrystalUnityBasic.Instance.UIDeactivatedEvent += UIDeactivated;
 		EnableTabs();
 	}
 

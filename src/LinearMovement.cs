@@ -152,7 +152,7 @@ public class LinearMovement : MonoBehaviour
     {
         if (clipToPlay!=null && clipToPlay.isActive)
         {
-            myGameAudio.PlayAudio(clipToPlay.myAudioClip);
+            myGameAudio.PlayAudio(clipToPlay.myAudioClip, false, false, Vector3.zero, false);
         }
     }
 

@@ -1,0 +1,67 @@
+// Stand-in for the Unity engine (not Unity's code): float math helpers.
+using System;
+
+namespace UnityEngine {
+	public static class Mathf {
+		public const float PI = MathF.PI;
+		public const float Infinity = float.PositiveInfinity;
+		public const float Epsilon = float.Epsilon;
+		public const float Rad2Deg = 180f / MathF.PI;
+		public const float Deg2Rad = MathF.PI / 180f;
+
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Sin(float f) { return MathF.Sin(f); }
+		public static float Cos(float f) { return MathF.Cos(f); }
+		public static float Acos(float f) { return MathF.Acos(f); }
+		public static float Atan(float f) { return MathF.Atan(f); }
+		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
+		public static float Sqrt(float f) { return MathF.Sqrt(f); }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+
+		public static float Clamp(float value, float min, float max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+
+		public static int Clamp(int value, int min, int max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+
+		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+
+		public static float Repeat(float t, float length) {
+			return Clamp(t - MathF.Floor(t / length) * length, 0f, length);
+		}
+
+		public static float DeltaAngle(float current, float target) {
+			float delta = Repeat(target - current, 360f);
+			if (delta > 180f) delta -= 360f;
+			return delta;
+		}
+
+		public static float LerpAngle(float a, float b, float t) {
+			return a + DeltaAngle(a, b) * Clamp01(t);
+		}
+
+		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
+
+		public static bool Approximately(float a, float b) {
+			return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
+		}
+
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+
+		public static float MoveTowards(float current, float target, float maxDelta) {
+			if (Math.Abs(target - current) <= maxDelta) return target;
+			return current + Sign(target - current) * maxDelta;
+		}
+	}
+}
