@@ -31,7 +31,7 @@ public class iTween : MonoBehaviour {
 		Add(target, Kind.Move, args);
 	}
 
-	// Turns by "z" whole turns about the Z axis.
+	// Turns by "z" whole turns about the Z axis; "looptype" loop keeps turning, pingPong swings back.
 	public static void RotateBy(GameObject target, Hashtable args) {
 		Add(target, Kind.Rotate, args).turn = Convert.ToSingle(args["z"]) * 360f;
 	}
@@ -150,6 +150,8 @@ public class iTween : MonoBehaviour {
 		elapsed -= duration;
 		if (loop == LoopType.pingPong)
 			backwards = !backwards;
+		else if (kind == Kind.Rotate)
+			startRotation = transform.rotation;
 	}
 
 	void Apply(float e) {

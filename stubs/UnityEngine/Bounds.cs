@@ -54,7 +54,8 @@ namespace UnityEngine {
 					return false;
 				}
 			}
-			distance = tNear > 0f ? tNear : 0f;
+			// From inside, the distance is negative: back along the ray to where it entered.
+			distance = tNear;
 			return true;
 		}
 

@@ -137,6 +137,7 @@ namespace UnityEngine {
 			Social.LeaderboardUIShown = 0;
 			iPhoneSettings.generation = iPhoneGeneration.Unknown;
 			Random.Reset();
+			CrystalUnityBasic.Reset();
 			if (!keepPlayerPrefs) {
 				PlayerPrefs.DeleteAll();
 			}

@@ -261,7 +261,7 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, float distance, int layerMask) {
 			foreach (Collider c in colliders(layerMask)) {
 				float hit;
-				if (c.bounds.IntersectRay(ray, out hit) && hit <= distance) {
+				if (c.bounds.IntersectRay(ray, out hit) && hit >= 0 && hit <= distance) {
 					return true;
 				}
 			}
@@ -296,6 +296,7 @@ namespace UnityEngine {
 				b.Expand(2 * radius);
 				float hit;
 				if (b.IntersectRay(ray, out hit) && hit <= distance) {
+					hit = Mathf.Max(0, hit);
 					hits.Add(new RaycastHit { collider = c, distance = hit, point = ray.GetPoint(hit) });
 				}
 			}
