@@ -109,7 +109,8 @@ public static class LevelScene {
 		backgroundController.Layers = new[] { Make("FarLayer", 0, 0, background.transform).transform };
 		backgroundController.ParallaxFactors = new[] { 0.5f };
 		backgroundController.Cover = Make("Cover", 0, 0, background.transform);
-		backgroundController.Cover.AddComponent<MeshRenderer>();
+		// The pause cover starts clear.
+		backgroundController.Cover.AddComponent<MeshRenderer>().material.color = Color.clear;
 		Make("CheckpointController", 0, 0).AddComponent<CheckpointController>();
 		Make("Input", 0, 0).AddComponent<InputMetaController>();
 

@@ -1,9 +1,10 @@
 /*
  * Paints the camera's background, moves the background layers with the player by their
  * parallax factors (0 stays put, 1 moves with the player) and fades a cover over the game on
- * pause and away again.
+ * pause and away again, in real time as the game's time stands still.
  */
 using UnityEngine;
+using System.Collections;
 
 public class BackgroundController : MonoBehaviour {
 
@@ -52,6 +53,6 @@ public class BackgroundController : MonoBehaviour {
 
 	// True fades the game in (the cover away), false fades the cover over it.
 	internal void FadeInGame(bool fadeIn) {
-		iTween.FadeTo(Cover, fadeIn ? 0f : 1f, fadeTime);
+		iTween.FadeTo(Cover, new Hashtable { { "alpha", fadeIn ? 0f : 1f }, { "time", fadeTime }, { "ignoretimescale", true } });
 	}
 }

@@ -23,6 +23,8 @@ public class GameStateController : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 		// LevelContainer comes first on the same object, so its levels are filled by now.
 		loadGameState((LevelContainer)GetComponent(typeof(LevelContainer)));
+		// Crystal outlives a restart's new controller; the handler is static, so it is added once.
+		CrystalUnityBasic.Instance.IncomingChallengeEvent -= challengeReceived;
 		CrystalUnityBasic.Instance.IncomingChallengeEvent += challengeReceived;
 	}
 

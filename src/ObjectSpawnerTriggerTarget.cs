@@ -136,7 +136,7 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget {
 			objectPool[mySpawnerPoolIndex].rigidbody.Sleep();	
 		}		
 		setToActive(objectPool[mySpawnerPoolIndex], false);
-		objectPool[mySpawnerPoolIndex].transform.position = this.transform.position- replacementSpawnVector;
+		objectPool[mySpawnerPoolIndex].transform.position = (ShouldUseCustomSpawnLocation ? CustomSpawnPos.position : this.transform.position) - replacementSpawnVector;
 	}
 	
 	

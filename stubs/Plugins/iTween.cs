@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour {
 
 	Kind kind;
 	Hashtable args;
-	float duration, delay, elapsed;
+	float duration, delay, elapsed, lastRealTime;
 	EaseType ease;
 	LoopType loop;
 	bool begun, done, backwards;
@@ -38,7 +38,7 @@ public class iTween : MonoBehaviour {
 
 	// Sets the renderers' alpha to alpha now and fades back to what it was.
 	public static void FadeFrom(GameObject target, float alpha, float time) {
-		iTween tween = Fade(target, time);
+		iTween tween = Fade(target, new Hashtable { { "time", time } });
 		for (int i = 0; i < tween.renderers.Length; i++) {
 			tween.fromAlpha[i] = alpha;
 			tween.SetAlpha(tween.renderers[i], alpha);
@@ -46,10 +46,15 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void FadeTo(GameObject target, float alpha, float time) {
-		iTween tween = Fade(target, time);
+		FadeTo(target, new Hashtable { { "alpha", alpha }, { "time", time } });
+	}
+
+	// Fades to "alpha" over "time"; with "ignoretimescale" in real time, so also while paused.
+	public static void FadeTo(GameObject target, Hashtable args) {
+		iTween tween = Fade(target, args);
 		for (int i = 0; i < tween.renderers.Length; i++) {
 			tween.fromAlpha[i] = tween.toAlpha[i];
-			tween.toAlpha[i] = alpha;
+			tween.toAlpha[i] = Convert.ToSingle(args["alpha"]);
 		}
 	}
 
@@ -92,12 +97,11 @@ public class iTween : MonoBehaviour {
 		tween.delay = args.ContainsKey("delay") ? Convert.ToSingle(args["delay"]) : 0f;
 		tween.ease = Pick(args["easetype"] ?? args["easeType"], EaseType.linear);
 		tween.loop = Pick(args["looptype"], LoopType.none);
+		tween.lastRealTime = Time.realtimeSinceStartup;
 		return tween;
 	}
 
-	static iTween Fade(GameObject target, float time) {
-		Hashtable args = new Hashtable();
-		args["time"] = time;
+	static iTween Fade(GameObject target, Hashtable args) {
 		iTween tween = Add(target, Kind.Fade, args);
 		tween.renderers = target.GetComponentsInChildren<Renderer>();
 		tween.fromAlpha = new float[tween.renderers.Length];
@@ -129,7 +133,8 @@ public class iTween : MonoBehaviour {
 	void Update() {
 		if (done)
 			return;
-		elapsed += Time.deltaTime;
+		elapsed += args["ignoretimescale"] is true ? Time.realtimeSinceStartup - lastRealTime : Time.deltaTime;
+		lastRealTime = Time.realtimeSinceStartup;
 		if (elapsed < delay)
 			return;
 		if (!begun) {

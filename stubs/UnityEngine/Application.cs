@@ -50,11 +50,12 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
+		public static float realtimeSinceStartup { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 
 		internal static void Reset() {
-			time = deltaTime = timeSinceLevelLoad = 0;
+			time = deltaTime = timeSinceLevelLoad = realtimeSinceStartup = 0;
 			frameCount = 0;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;

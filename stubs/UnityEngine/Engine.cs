@@ -53,6 +53,7 @@ namespace UnityEngine {
 		public static void Frame(float dt = 0.02f) {
 			inFrame = true;
 			Time.frameCount++;
+			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
