@@ -139,10 +139,9 @@ public class AudioTests {
 		AudioSource music = AudioTests.music(), idle = SceneHelper.Find<GuiController>().MyGameAudio.myAudioSource;
 		idle.clip = new AudioClip("Idle", 1f);
 		float time = music.time;
-		GameObject hack = SceneHelper.Find<AudioSourceSuspendHack>().gameObject;
-		hack.SendMessage("OnApplicationPause", true);
+		Engine.Pause(true);
 		Assert.False(music.isPlaying);
-		hack.SendMessage("OnApplicationPause", false);
+		Engine.Pause(false);
 		Assert.True(music.isPlaying);
 		Assert.Equal(time, music.time);
 		Assert.False(idle.isPlaying);

@@ -113,6 +113,13 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>The application going to the background (true) or coming back (false).</summary>
+		public static void Pause(bool paused) {
+			foreach (MonoBehaviour b in live()) {
+				Send(b, "OnApplicationPause", paused);
+			}
+		}
+
 		/// <summary>Clears the scene, prefabs, time, input and the stand-ins' state for a fresh run.</summary>
 		public static void Reset(bool keepPlayerPrefs = false) {
 			foreach (GameObject go in Scene.ToArray()) {

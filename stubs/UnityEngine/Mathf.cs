@@ -4,10 +4,7 @@ using System;
 namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = MathF.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
 		public const float Rad2Deg = 180f / MathF.PI;
-		public const float Deg2Rad = MathF.PI / 180f;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sin(float f) { return MathF.Sin(f); }
@@ -51,17 +48,5 @@ namespace UnityEngine {
 		}
 
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
-
-		public static bool Approximately(float a, float b) {
-			return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
-		public static float MoveTowards(float current, float target, float maxDelta) {
-			if (Math.Abs(target - current) <= maxDelta) return target;
-			return current + Sign(target - current) * maxDelta;
-		}
 	}
 }
