@@ -34,10 +34,6 @@ namespace UnityEngine {
 			get { return myTransform; }
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public bool active {
 			get { return isActive; }
 			set {

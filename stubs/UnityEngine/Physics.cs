@@ -113,34 +113,22 @@ namespace UnityEngine {
 	}
 
 	public struct ContactPoint {
-		public Vector3 point;
 		public Vector3 normal;
 	}
 
 	public sealed class Collision {
 		public Collider collider;
 		public Rigidbody rigidbody;
-		public Vector3 relativeVelocity;
 		public Vector3 impactForceSum;
 		public ContactPoint[] contacts;
 
 		public GameObject gameObject {
 			get { return collider.gameObject; }
 		}
-
-		public Transform transform {
-			get { return collider.transform; }
-		}
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
-
-		public Transform transform {
-			get { return collider.transform; }
-		}
 	}
 
 	public struct LayerMask {
@@ -248,9 +236,8 @@ namespace UnityEngine {
 				argument = new Collision {
 					collider = other,
 					rigidbody = theirs,
-					relativeVelocity = relative,
 					impactForceSum = relative * mass,
-					contacts = new[] { new ContactPoint { point = other.bounds.center, normal = normal } }
+					contacts = new[] { new ContactPoint { normal = normal } }
 				};
 			}
 			foreach (Component c in self.gameObject.components.ToArray()) {
@@ -296,8 +283,7 @@ namespace UnityEngine {
 				b.Expand(2 * radius);
 				float hit;
 				if (b.IntersectRay(ray, out hit) && hit <= distance) {
-					hit = Mathf.Max(0, hit);
-					hits.Add(new RaycastHit { collider = c, distance = hit, point = ray.GetPoint(hit) });
+					hits.Add(new RaycastHit { collider = c });
 				}
 			}
 			return hits.ToArray();
