@@ -101,13 +101,15 @@ public class AudioController : MonoBehaviour {
 	}
 
 	// Moves the source's volume to the target over time, until a newer fade on that source starts.
+	// Counted against Time.time, it ends in the frame that a WaitForSeconds of that time ends.
 	private IEnumerator fade(AudioSource source, float to, float time, bool changePitch, int fadeNum) {
 		float from = source.volume;
-		for (float t = 0; t < time; t += Time.deltaTime) {
+		float start = Time.time;
+		while (Time.time < start + time) {
 			if (fadeNums[source] != fadeNum) {
 				yield break;
 			}
-			setVolume(source, Mathf.Lerp(from, to, t / time), changePitch);
+			setVolume(source, Mathf.Lerp(from, to, (Time.time - start) / time), changePitch);
 			yield return null;
 		}
 		if (fadeNums[source] == fadeNum) {

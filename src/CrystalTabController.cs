@@ -1,8 +1,8 @@
 /*
  * Shows the pull-up tabs for gifting, challenges, leaderboards and achievements on the right edge,
  * but only while GameStateController.GetCrystal() is true. The tabs are listed and enabled in
- * Start, which also attaches UIDeactivated to UIDeactivatedEvent (RemoveUIEvent detaches it);
- * UIDeactivated enables them again unless play was pressed.
+ * Start, which also attaches UIDeactivated to UIDeactivatedEvent (RemoveUIEvent detaches it when
+ * the controller is disabled or goes); UIDeactivated enables them again unless play was pressed.
  */
 using UnityEngine;
 using System.Collections;
@@ -66,12 +66,13 @@ public class CrystalTabController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Disabling the component counts as pressing play. Any exception from that call is logged and
-	/// swallowed.
+	/// Disabling the component counts as pressing play and detaches it from Crystal. Any exception
+	/// from those calls is logged and swallowed.
 	/// </summary>
 	public void OnDisable(){
 		try{
 			DisableTabsOnPlay();
+			RemoveUIEvent();
 		}
 		catch{
 			Debug.Log("Singleton Instantiation exception caught");

@@ -39,17 +39,18 @@ public class AudioTests {
 	public void ASoundAreaDisablesItsSourceOnlyAtSilence() {
 		SoundArea area = null;
 		Player player = SceneHelper.Spawned(p => area = soundArea(0, 50));
+		area.FadeInTime = area.FadeOutTime = 1.5f;
 		AudioSource source = area.myGameAudio.myAudioSource;
 		player.transform.position = new Vector3(0, 50, 0);
-		Engine.Run(1f);
+		Engine.Run(2f);
 		player.transform.position = Vector3.zero;
 		Engine.Run(0.2f);
 		player.transform.position = new Vector3(0, 50, 0);
-		Engine.Run(1f);
+		Engine.Run(2f);
 		Assert.True(source.enabled && source.isPlaying);
 		Assert.Equal(1, source.volume);
 		player.transform.position = Vector3.zero;
-		Engine.Run(1f);
+		Engine.Run(2f);
 		Assert.False(source.enabled);
 		Assert.Empty(Engine.Errors);
 	}

@@ -212,6 +212,13 @@ public class MenuTests {
 		Engine.Run(1.2f);
 		Assert.True(badge.NotificationIcon.renderer.enabled && badge.NotificationText.renderer.enabled);
 		Assert.Equal("3", badge.NotificationText.Text);
+		// Only the live menu's controller answers once the menu is loaded again.
+		Application.LoadLevel("Menu");
+		Engine.Frame();
+		crystal.DeactivateUI();
+		button(SceneHelper.Find<CrystalTabController>(), "DisableTabsOnPlay").Press();
+		crystal.DeactivateUI();
+		Assert.Null(crystal.PullTabs);
 		Assert.Empty(Engine.Errors);
 	}
 
