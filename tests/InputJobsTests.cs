@@ -54,21 +54,11 @@ public class InputJobsTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void TiltingTheDeviceMovesThePlayer() {
-		Player player = device(RuntimePlatform.Android, GameEnums.PlayerPrefInputEnum.Normal);
-		Assert.Equal(Vector3.zero, player.rigidbody.velocity);
-		Input.acceleration = new Vector3(-0.6f, -0.3f, -0.8f);
-		Vector3 moved = push(player);
-		Assert.Equal(7f, moved.x, 3);
-		Assert.Equal(0f, moved.y, 3);
-		Assert.Empty(Engine.Errors);
-	}
-
 	[Theory]
+	[InlineData(GameEnums.PlayerPrefInputEnum.Normal, ScreenOrientation.LandscapeLeft, -0.6f, -0.3f, -0.8f)]
 	[InlineData(GameEnums.PlayerPrefInputEnum.TopDown, ScreenOrientation.LandscapeLeft, -0.3f, -0.3f, -1f)]
 	[InlineData(GameEnums.PlayerPrefInputEnum.Normal, ScreenOrientation.LandscapeRight, 0.6f, 0.3f, -0.8f)]
-	public void TopDownTiltsFromItsOwnRestAndLandscapeRightInverts(GameEnums.PlayerPrefInputEnum style, ScreenOrientation orientation, float x, float y, float z) {
+	public void TiltingTheDeviceMovesThePlayerTopDownFromItsOwnRestAndLandscapeRightInverted(GameEnums.PlayerPrefInputEnum style, ScreenOrientation orientation, float x, float y, float z) {
 		Player player = device(RuntimePlatform.Android, style);
 		Screen.orientation = orientation;
 		Input.acceleration = new Vector3(x, y, z);
@@ -103,9 +93,9 @@ public class InputJobsTests {
 		Assert.False(active<InputGyroController>());
 		Assert.Equal(GameEnums.PlayerPrefInputEnum.Joystick, GameStateController.GetChosenInputStyle());
 		Assert.Equal(1f, Time.timeScale);
-		Input.SetTouches(new Touch { position = new Vector2(600, 400), phase = TouchPhase.Moved });
+		Input.SetTouches(new Touch { position = new Vector2(600, 400) });
 		Assert.Equal(Vector3.zero, push(player));
-		Input.SetTouches(new Touch { position = new Vector2(180, 115.2f), phase = TouchPhase.Moved });
+		Input.SetTouches(new Touch { position = new Vector2(180, 115.2f) });
 		Vector3 moved = push(player);
 		Assert.True(moved.x > 5f);
 		Assert.Equal(0f, moved.y, 3);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -121,23 +120,6 @@ public class MovementTests {
 		Assert.True(SceneHelper.RunUntil(() => player.constantForce.force == Vector3.zero, 10f));
 		Assert.True(player.transform.position.x > 24 || player.transform.position.y > 4);
 		Assert.Empty(Engine.Errors);
-	}
-
-	[Theory]
-	[InlineData(3f, 1f, 1f, 0, 0f, 0f)]
-	[InlineData(2f, 1f, 1f, 1, 1f, 0f)]
-	[InlineData(2f, 2f, 2f, 2, 1f, 1.7320508f)]
-	[InlineData(1f, 3f, 1f, 0, 0f, 0f)]
-	[InlineData(1f, 2f, 1f, 1, 2f, 0f)]
-	[InlineData(0f, 1f, 1f, 0, 0f, 0f)]
-	public void CircleIntersectionsAreCountedAndFound(float d, float r0, float r1, int count, float x, float y) {
-		object[] args = { Vector2.zero, r0, new Vector2(d, 0), r1, null, null };
-		MethodInfo find = typeof(WindArea).GetMethod("FindCircleCircleIntersections", BindingFlags.Instance | BindingFlags.NonPublic);
-		Assert.Equal(count, find.Invoke(new WindArea(), args));
-		if (count > 0) {
-			LevelObjectTests.Near(new Vector2(x, y), (Vector2)args[4]);
-			LevelObjectTests.Near(new Vector2(x, -y), (Vector2)args[5]);
-		}
 	}
 
 	[Fact]

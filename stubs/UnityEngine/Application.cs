@@ -7,8 +7,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum RuntimePlatform {
 		OSXEditor,
-		OSXPlayer,
-		WindowsPlayer,
 		OSXWebPlayer,
 		WindowsWebPlayer,
 		WindowsEditor,
@@ -90,9 +88,6 @@ namespace UnityEngine {
 
 		public static void DeleteAll() {
 			values.Clear();
-		}
-
-		public static void Save() {
 		}
 	}
 

@@ -118,12 +118,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public void SendMessage(string methodName, object value) {
-			foreach (Component c in components.ToArray()) {
-				Engine.Send(c, methodName, value);
-			}
-		}
-
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -166,10 +160,6 @@ namespace UnityEngine {
 
 		public T[] GetComponentsInChildren<T>() where T : Component {
 			return myGameObject.GetComponentsInChildren<T>();
-		}
-
-		public void SendMessage(string methodName) {
-			myGameObject.SendMessage(methodName);
 		}
 
 		public Rigidbody rigidbody { get { return myGameObject.rigidbody; } }

@@ -16,18 +16,8 @@ namespace UnityEngine {
 		Menu
 	}
 
-	public enum TouchPhase {
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
-	}
-
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input {

@@ -292,8 +292,7 @@ namespace UnityEngine {
 
 	public enum ConfigurableJointMotion {
 		Locked,
-		Limited,
-		Free
+		Limited
 	}
 
 	public struct SoftJointLimit {
