@@ -143,7 +143,7 @@ public class AchievementDelegateClass {
 	
 	public static bool checkStarBound(GameState gameState, LevelState currentLevelState)
 	{
-		if(gameState.StarsCollectedCombined == 400){
+		if(gameState.StarsCollectedCombined >= 400){
 			return true;
 		}
 		return false;
@@ -151,7 +151,7 @@ public class AchievementDelegateClass {
 	
 	public static bool checkYouAreWhatYouEat(GameState gameState, LevelState currentLevelState)
 	{
-		if(gameState.StarsCollectedCombined == 50){
+		if(gameState.StarsCollectedCombined >= 50){
 			return true;
 		}
 		return false;

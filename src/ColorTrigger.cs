@@ -36,7 +36,7 @@ public class ColorTrigger : MonoBehaviour {
 		if (TriggerTargets != null) {
 			for (int a = 0; a < TriggerTargets.Length; a++) {
 				if (TriggerTargets[a] != null) {
-					TriggerTargets[a].SetValues(TriggerType, myParticleAnim.colorAnimation, IsOn);
+					TriggerTargets[a].SetValues(TriggerType, myParticleAnim != null ? myParticleAnim.colorAnimation : setColorAnimColors(), IsOn);
 				}
 			}
 		} else {
@@ -48,7 +48,9 @@ public class ColorTrigger : MonoBehaviour {
 		if (MySprite != null) {
 			MySprite.PlayAnim(TriggerType.ToString());
 		}
-		myParticleAnim.colorAnimation = setColorAnimColors();
+		if (myParticleAnim != null) {
+			myParticleAnim.colorAnimation = setColorAnimColors();
+		}
 	}
 	
 	private Color[] setColorAnimColors() {

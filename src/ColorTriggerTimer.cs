@@ -7,6 +7,7 @@ public class ColorTriggerTimer : ColorTrigger {
 	public float initialDelay;
 	
 	public void Start(){
+		base.Start();
 		StartCoroutine(WaitToStart());
 	}
 	

@@ -98,6 +98,7 @@ public class GameAudio : MonoBehaviour {
                 {
                     if (!myAudioSource.isPlaying)
                     {
+                        myAudioSource.loop = false;
                         myAudioSource.clip = audioClip;
                         myAudioSource.Play();
                     }
@@ -105,6 +106,7 @@ public class GameAudio : MonoBehaviour {
                 else
                 {
 
+                    myAudioSource.loop = false;
                     myAudioSource.clip = audioClip;
                     myAudioSource.Play();
                 }
@@ -140,6 +142,7 @@ public class GameAudio : MonoBehaviour {
 	internal void PlayRandom (soundTypeEnum soundType)
 	{
 		int indexToUse = myAudioController.GetIndexToPlay (CollectAudioArray.Length);
+		myAudioSource.loop = false;
 		myAudioSource.clip = CollectAudioArray[indexToUse];
 		myAudioSource.Play ();
 	}
@@ -154,11 +157,13 @@ public class GameAudio : MonoBehaviour {
 			if(!shouldBeStandalone){
 				if(!shouldRestart){
 					if(!myAudioSource.isPlaying){
+						myAudioSource.loop = false;
 						myAudioSource.clip = audioClip;
 						myAudioSource.Play ();
 					}	
 				}
 				else{
+					myAudioSource.loop = false;
 					myAudioSource.clip = audioClip;
 					myAudioSource.Play ();
 				}

@@ -145,13 +145,13 @@ public class LevelContainer : MonoBehaviour {
             levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e27, 228f, GameEnums.LevelEnum.Level_s01e28, true, 1, GameEnums.LeaderBoardEnum.Season1Part4));
             levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e28, 286f, GameEnums.LevelEnum.S01Complete, false, 1, GameEnums.LeaderBoardEnum.Season1Part4));
 
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e01, 1f, GameEnums.LevelEnum.Level_s02e02, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e02, 1f, GameEnums.LevelEnum.Level_s02e03, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e03, 1f, GameEnums.LevelEnum.Level_s02e04, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e04, 1f, GameEnums.LevelEnum.Level_s02e05, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e05, 1f, GameEnums.LevelEnum.Level_s02e06, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e06, 1f, GameEnums.LevelEnum.Level_s02e07, true, 1, GameEnums.LeaderBoardEnum.Season2Part1));
-            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e07, 1f, GameEnums.LevelEnum.S02Complete, false, 1, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e01, 1f, GameEnums.LevelEnum.Level_s02e02, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e02, 1f, GameEnums.LevelEnum.Level_s02e03, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e03, 1f, GameEnums.LevelEnum.Level_s02e04, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e04, 1f, GameEnums.LevelEnum.Level_s02e05, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e05, 1f, GameEnums.LevelEnum.Level_s02e06, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e06, 1f, GameEnums.LevelEnum.Level_s02e07, true, 2, GameEnums.LeaderBoardEnum.Season2Part1));
+            levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s02e07, 1f, GameEnums.LevelEnum.S02Complete, false, 2, GameEnums.LeaderBoardEnum.Season2Part1));
         }
     }
 

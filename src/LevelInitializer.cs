@@ -41,6 +41,10 @@ public class LevelInitializer : MonoBehaviour {
 	// Use this for initialization
 	public void Start ()
 	{
+		// Made before the background is painted and AudioControllerObject is read.
+		if(SpawnController.ThisSpawnController == null) {
+			SpawnController.CreateSpawnController();
+		}
 		//Set the color of the background:
 		if (OverRideWithEnum) {
 			// Any exception here is only logged, so the rest of Start still runs.
@@ -70,10 +74,6 @@ public class LevelInitializer : MonoBehaviour {
 		// If no Player is loaded, no spawn point is set.
 		if(thisPlayer != null) {
 			thisPlayer.SetInitialSpawn(StartCheckpoint);
-		}
-		// Made before AudioControllerObject is read below.
-		if(SpawnController.ThisSpawnController == null) {
-			SpawnController.CreateSpawnController();
 		}
 
 		myAudioController = SpawnController.ThisSpawnController.AudioControllerObject;

@@ -18,7 +18,7 @@ public class ObjectDestroyerTrigger : Trigger {
 				}
 				callChild(staleObject);
 				destroyCollidingObject(staleObject);
-				if (!hasFired && OneShot) {
+				if (!hasFired || !OneShot) {
 					TriggerMe();
 					hasFired = true;
 				}

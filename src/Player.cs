@@ -255,7 +255,7 @@ public class Player : MonoBehaviour {
     Vector3 endPos = SpawnCheckpoint.SpawnEnd.position;
     gameObject.layer = LayerMask.NameToLayer(GameEnums.LayerEnum.PlayerDead.ToString());
     thisTransform.position = startPos;
-    yield return new WaitForSeconds(1.5f);
+    yield return new WaitForSeconds(WaitTime);
     float moveTime = 1.0f;
     Hashtable tweenMoveHashtable = new Hashtable();
     iTween.EaseType EaseType = iTween.EaseType.easeInOutQuad;

@@ -17,7 +17,7 @@ public class ScaleTrigger : Trigger {
 	
 	private void removeWeight(float weight) {
 		currentWeight += -weight;
-		if (currentWeight == WeightNeededToActivate-1) {
+		if (currentWeight < WeightNeededToActivate && currentWeight + weight >= WeightNeededToActivate) {
 			UnTriggerMe();
 		}
 	}
@@ -32,8 +32,9 @@ public class ScaleTrigger : Trigger {
 	}
 	
 	void OnCollisionExit(Collision collision) {
-		if (collision.collider.gameObject.GetComponent(typeof(Collectable)) != null) {
-			removeWeight(collision.collider.rigidbody.mass);
+		GameObject root = collision.gameObject.transform.root.gameObject;
+		if (root.GetComponent(typeof(Collectable)) != null) {
+			removeWeight(root.rigidbody.mass);
 		}
 	}
 	

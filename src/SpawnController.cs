@@ -74,7 +74,9 @@ public class SpawnController : MonoBehaviour {
 	// Called in OnDestroy()
 	
 	internal void UnRegister(Player _playerObject){
-		this.playerObject = null;
+		if(this.playerObject == _playerObject){
+			this.playerObject = null;
+		}
 	}
 	internal void UnRegister(GuiController _guiObject){
 		if(this.guiControllerObject == _guiObject){

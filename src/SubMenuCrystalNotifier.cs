@@ -18,10 +18,9 @@ public class SubMenuCrystalNotifier : MonoBehaviour {
 	    // The remainder is zero on frames 0, 60, 120 and so on, so at 60 fps the badge refreshes
 	    // about once a second.
 	    frameCount = Time.frameCount % 60;
-		// Only a count of one or more gets here, always with true, so this path shows the badge
-		// and updates its number.
-		if(frameCount == 0 && GameStateController.NotificationBadges >= 1){
-			SetNotification(true, GameStateController.NotificationBadges);
+		// A count of one or more shows the badge and updates its number; zero hides it.
+		if(frameCount == 0){
+			SetNotification(GameStateController.NotificationBadges >= 1, GameStateController.NotificationBadges);
 		}
 	}
 

@@ -33,10 +33,10 @@ public class SubMenuSeasonChoice : MonoBehaviour {
 
 	private string getPanelName(LevelState lastUnlockedLevel){
 	
-		// IndexOf counts across the whole shared list, and each page spans seven indices. For
+		// IndexOf counts within this season's levels, and each page spans seven indices. For
 		// example, index 9 gives LevelChoice2. A null level gives -1 and so page 1, and index 28
 		// or more also falls back to page 1.
-		int levelIndex = GameStateController.myGameState.levelStates.IndexOf(lastUnlockedLevel);
+		int levelIndex = GameStateController.myGameState.levelStates.FindAll(ls => ls.Season == (int)Season).IndexOf(lastUnlockedLevel);
 
 		if(levelIndex < 7){
 			return this.Season.ToString() + panelEnum.LevelChoice1.ToString();

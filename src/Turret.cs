@@ -71,7 +71,7 @@ public class Turret : EnemyObject {
 	void decideWhetherToShoot() {
 		Vector3 vA = (muzzleTransform.position - this.transform.position).normalized;
 		Vector3 vB = (playerTransform.position - this.transform.position).normalized;
-		if ((180/Mathf.PI)*Mathf.Acos(Vector3.Dot(vA, vB)) < ShootAngle) {	
+		if ((180/Mathf.PI)*Mathf.Acos(Mathf.Clamp(Vector3.Dot(vA, vB), -1f, 1f)) < ShootAngle) {	
 			if (!isShooting) {
 				if(Time.time - lastShotTime > ShotIntervalInSeconds) {
             		StartCoroutine(startShooting());

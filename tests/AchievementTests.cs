@@ -52,12 +52,14 @@ public class AchievementTests {
 	}
 
 	// Finishing the seventh level of season 1 completes the progress achievements; all gold
-	// medals also complete SolidGold, which grants SuperHarry.
+	// medals also complete SolidGold, which grants SuperHarry. A star total already past 50 and
+	// 400 completes the star achievements.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
 	public void FinishingSeasonOneCompletesTheProgressAchievements(bool allGold) {
 		SceneHelper.Spawned();
+		GameStateController.myGameState.StarsCollectedCombined = 401;
 		foreach (LevelState level in GameStateController.myGameState.levelStates) {
 			if (level.levelEnum != GameEnums.LevelEnum.Level_s01e01) {
 				level.IsCompleted = true;
@@ -69,6 +71,7 @@ public class AchievementTests {
 		Assert.True(completed(Achievement.AchievementNameEnum.BabySteps));
 		Assert.True(completed(Achievement.AchievementNameEnum.FairySavior));
 		Assert.False(completed(Achievement.AchievementNameEnum.WorkWork));
+		Assert.True(completed(Achievement.AchievementNameEnum.YouAreWhatYouEat) && completed(Achievement.AchievementNameEnum.StarBound));
 		Assert.Equal(allGold, completed(Achievement.AchievementNameEnum.SolidGold));
 		Assert.Equal(allGold ? 1 : 0, PlayerPrefs.GetInt(GameEnums.PlayerPrefEnum.SuperHarry.ToString()));
 		Assert.Empty(Engine.Errors);

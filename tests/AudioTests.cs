@@ -75,10 +75,13 @@ public class AudioTests {
 		Assert.Equal("DoDamage", oneShot.clip.name);
 		Assert.Equal(new Vector3(7, 8, 0), oneShot.transform.position);
 		Assert.Equal("Loop", source.clip.name);
+		audio.PlayAudio(GameAudio.soundTypeEnum.TakeDamage, false, false, Vector3.zero, true);
+		Assert.False(source.loop);
+		audio.PlayAudio(GameAudio.soundTypeEnum.Loop, true, false, Vector3.zero, true);
 		audio.StopAndInterruptAudio();
 		audio.PlayRandom(GameAudio.soundTypeEnum.Collect);
 		Assert.Contains(source.clip, audio.CollectAudioArray);
-		Assert.True(source.isPlaying);
+		Assert.True(source.isPlaying && !source.loop);
 	}
 
 	[Theory, InlineData(true), InlineData(false)]

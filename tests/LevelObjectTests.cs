@@ -188,11 +188,14 @@ public class LevelObjectTests {
 			oneShot = LevelScene.Make("Timer", 0, 40).AddComponent<ColorTriggerTimer>();
 			cycling.OneShot = false;
 			foreach (ColorTriggerTimer timer in new[] { cycling, oneShot }) {
+				timer.TriggerType = ColorTrigger.ColorTriggerEnum.Green;
 				timer.timerToOn = timer.timerToOff = 1f;
 				timer.TriggerTargets = new[] { ColorDoor(10, timer.transform.position.y) };
 			}
 		});
 		ParticleEmitter lamp = ((ColorTriggerTarget)cycling.TriggerTargets[0]).Particle.GetComponent<ParticleEmitter>();
+		Engine.Frame();
+		Assert.Equal("Green", ((ColorTriggerTarget)oneShot.TriggerTargets[0]).MySprite.CurrentAnim);
 		Engine.Run(1.5f);
 		Assert.True(cycling.IsOn && oneShot.IsOn && lamp.emit);
 		Engine.Run(1f);
@@ -200,6 +203,7 @@ public class LevelObjectTests {
 		Engine.Run(1f);
 		Assert.True(cycling.IsOn && lamp.emit);
 		Assert.False(oneShot.IsOn);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -441,8 +445,8 @@ public class LevelObjectTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void DestroyersTakeOnlyTheObjectsTheyList() {
+	[Theory, InlineData(true), InlineData(false)]
+	public void DestroyersTakeOnlyTheObjectsTheyList(bool oneShot) {
 		RollerCollectable roller = null;
 		Rock rock = null;
 		Beetle beetle = null;
@@ -455,7 +459,7 @@ public class LevelObjectTests {
 			rock = Rock(0, -89, 4f);
 			ObjectDestroyerTrigger pit = At("Pit", 3, -100, 4f, true).AddComponent<ObjectDestroyerTrigger>();
 			pit.Affectables = new[] { Engine.Prefab("Beetle") };
-			pit.OneShot = true;
+			pit.OneShot = oneShot;
 			door = At("Door", 20, -100);
 			pit.TriggerTargets = new TriggerTarget[] { door.AddComponent<DoorTriggerTarget>() };
 			GameObject bug = At("Beetle", 0, -100);

@@ -223,17 +223,18 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void WithoutCrystalNoTabsAndTheBadgeIsLeftAsItIsWhileTheCountIsZero() {
+	public void WithoutCrystalNoTabsAndTheBadgeHidesWhenTheCountDropsToZero() {
 		SubMenuCrystalNotifier badge = crystalMenu(RuntimePlatform.Android, 0);
 		Engine.Run(1.2f);
 		Assert.Null(CrystalUnityBasic.Instance.PullTabs);
 		Assert.False(badge.NotificationIcon.renderer.enabled || badge.NotificationText.renderer.enabled);
 		CrystalUnityBasic.Instance.SetPlayer(new CrystalPlayer { badgeNumber = 2 });
 		Engine.Run(1.2f);
-		CrystalUnityBasic.Instance.SetPlayer(new CrystalPlayer());
-		Engine.Run(1.2f);
 		Assert.True(badge.NotificationText.renderer.enabled);
 		Assert.Equal("2", badge.NotificationText.Text);
+		CrystalUnityBasic.Instance.SetPlayer(new CrystalPlayer());
+		Engine.Run(1.2f);
+		Assert.False(badge.NotificationIcon.renderer.enabled || badge.NotificationText.renderer.enabled);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -93,6 +93,20 @@ public class PlayerJobsTests {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A scene with nothing that makes the spawn controller: the initializer makes it, and the
+	// background controller it brings, before painting.
+	[Fact]
+	public void ALevelInitializerMakesTheSpawnControllerBeforePainting() {
+		SceneHelper.Fresh();
+		GameObject persistent = (GameObject)Resources.Load("PersistentController");
+		persistent.AddComponent<BackgroundController>().BackgroundCamera = persistent.AddComponent<Camera>();
+		Engine.RegisterScene("Level_s01e01", () => LevelScene.Make("LevelInitializer", 0, 0).AddComponent<LevelInitializer>().LevelColor = Color.red);
+		Application.LoadLevel("Level_s01e01");
+		Engine.Frame();
+		Assert.Equal(Color.red, SceneHelper.Find<BackgroundController>().BackgroundCamera.backgroundColor);
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void LoadingALevelAgainKeepsOnePersistentSetAndRegistersTheNewLevel() {
 		SceneHelper.Spawned();
