@@ -36,8 +36,8 @@ public class ColorObjectSpawnerTriggerTarget : ObjectSpawnerTriggerTarget {
 		base.childEventStop();
 	}
 	
-	private void startEmitting(bool p) {
-		myParticleEmit.emit = p;
+	private void startEmitting(bool shouldEmit) {
+		myParticleEmit.emit = shouldEmit;
 	}
 	
 }

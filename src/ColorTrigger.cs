@@ -134,9 +134,9 @@ public class ColorTrigger : MonoBehaviour {
 		}
 	}
 	
-	private void startEmitting(bool p) {
+	private void startEmitting(bool shouldEmit) {
 		if (myParticleEmit != null) {
-			myParticleEmit.emit = p;
+			myParticleEmit.emit = shouldEmit;
 		}
 	}
 	

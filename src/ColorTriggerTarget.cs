@@ -64,9 +64,9 @@ public class ColorTriggerTarget : TriggerTarget {
 		playCloseDoorAnim();
 	}
 	
-	private void startEmitting(bool p) {
+	private void startEmitting(bool shouldEmit) {
 		if (ShouldUseColoredLamp) {
-			myParticleEmit.emit = p;
+			myParticleEmit.emit = shouldEmit;
 		}
 	}
 	

@@ -76,9 +76,9 @@ public class GuiController : MonoBehaviour
 
         AchievementText.Text = NewAchivement.Name;
         BringIn(UIManagerEnum.Achievement, UIPanelManager.MENU_DIRECTION.MENU_UP);
-        StartCoroutine(bringBringBackWaiter(NewAchivement));
+        StartCoroutine(bringBackWaiter(NewAchivement));
     }
-    IEnumerator<WaitForSeconds> bringBringBackWaiter(Achievement NewAchivement)
+    IEnumerator<WaitForSeconds> bringBackWaiter(Achievement NewAchivement)
     {
         int waitTime = 3;
         float animTime = 0.5f;
@@ -95,7 +95,7 @@ public class GuiController : MonoBehaviour
     {
         AchievementText.Text = _achievement.Name;
         BringIn(UIManagerEnum.Achievement, UIPanelManager.MENU_DIRECTION.MENU_UP);
-        StartCoroutine(bringBringBackWaiter(_achievement));
+        StartCoroutine(bringBackWaiter(_achievement));
     }
 
 

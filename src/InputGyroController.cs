@@ -119,10 +119,10 @@ public class InputGyroController : MonoBehaviour
             Debug.Log("No such orientation");
         return Vector3.zero;
     }
-    private void invert(bool p)
+    private void invert(bool shouldInvert)
     {
-        xInvert = p;
-        yInvert = p;
+        xInvert = shouldInvert;
+        yInvert = shouldInvert;
     }
 
     void LateUpdate()
@@ -152,7 +152,7 @@ public class InputGyroController : MonoBehaviour
             }
 
             float curAtanUpDown = Mathf.Atan(input.x / input.z);
-            float curAtanWn = Mathf.Atan(input.y / input.z);
+            float leftRightTilt = Mathf.Atan(input.y / input.z);
 
             if (input.z >= 0)
             {
@@ -160,25 +160,23 @@ public class InputGyroController : MonoBehaviour
             }
             if (input.z > 0)
             {
-                curAtanWn *= -1;
+                leftRightTilt *= -1;
             }
 
-            float outcome1 = initUpDown - curAtanUpDown;
-
-            float outcome2 = curAtanWn;
+            float upDownTilt = initUpDown - curAtanUpDown;
 
             if (xInvert)
             {
-                outcome1 *= -1;
+                upDownTilt *= -1;
             }
             if (yInvert)
             {
-                outcome2 *= -1;
+                leftRightTilt *= -1;
             }
 
 
-            newDir.x = outcome2;
-            newDir.y = outcome1;
+            newDir.x = leftRightTilt;
+            newDir.y = upDownTilt;
             newDir *= sensitivityAdjust;
 
             if (newDir.magnitude > 1)

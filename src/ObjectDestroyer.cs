@@ -15,12 +15,12 @@ public class ObjectDestroyer : MonoBehaviour {
     {
         foreach (GameObject affected in Affectables)
         {
-            GameObject hitCollider = colliderObject.gameObject;
-            if (hitCollider.name.StartsWith(affected.name))
+            GameObject hitObject = colliderObject.gameObject;
+            if (hitObject.name.StartsWith(affected.name))
             {
                 if (myGameAudio != null) myGameAudio.PlayAudio(myGameAudio.DoDmgAudio, false, false, Vector3.zero, false);
-                callChild(hitCollider);
-                destroyCollidingObject(hitCollider);
+                callChild(hitObject);
+                destroyCollidingObject(hitObject);
             }
         }
     }

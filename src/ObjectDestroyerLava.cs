@@ -4,8 +4,8 @@ public class ObjectDestroyerLava : ObjectDestroyer {
 
     public GameObject lavaHit;
 
-    protected override void callChild(GameObject colliderObejct)
+    protected override void callChild(GameObject colliderObject)
     {
-        Instantiate(lavaHit, colliderObejct.transform.position, Quaternion.identity);
+        Instantiate(lavaHit, colliderObject.transform.position, Quaternion.identity);
     }
 }

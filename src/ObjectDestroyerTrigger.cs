@@ -11,13 +11,13 @@ public class ObjectDestroyerTrigger : Trigger {
 	
 	void OnTriggerEnter(Collider colliderObject) {
         foreach (GameObject affectedObject in Affectables) {
-			GameObject staleObject = colliderObject.gameObject;
-			if (staleObject.name.StartsWith(affectedObject.name)) {
+			GameObject hitObject = colliderObject.gameObject;
+			if (hitObject.name.StartsWith(affectedObject.name)) {
 				if (myGameAudio != null) {
 					myGameAudio.PlayAudio(myGameAudio.DoDmgAudio, false, false, Vector3.zero, false);
 				}
-				callChild(staleObject);
-				destroyCollidingObject(staleObject);
+				callChild(hitObject);
+				destroyCollidingObject(hitObject);
 				if (!hasFired || !OneShot) {
 					TriggerMe();
 					hasFired = true;

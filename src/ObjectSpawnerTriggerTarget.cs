@@ -110,19 +110,19 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget {
 		
 		objectPool[indexNum] = instantiatedObject;
 		
-		Collectable checkType = (Collectable)instantiatedObject.GetComponent(typeof(Collectable));
-		if (checkType != null) {
-			checkType.AddSpawnValues(this, indexNum);
+		Collectable collectable = (Collectable)instantiatedObject.GetComponent(typeof(Collectable));
+		if (collectable != null) {
+			collectable.AddSpawnValues(this, indexNum);
 			setToActive(instantiatedObject, false);
 		} else {
-			EnemyObject checkType2 = (EnemyObject)instantiatedObject.GetComponent(typeof(EnemyObject));
-			if (checkType2 != null) {
-				checkType2.AddSpawnValues(this, indexNum);
+			EnemyObject enemyObject = (EnemyObject)instantiatedObject.GetComponent(typeof(EnemyObject));
+			if (enemyObject != null) {
+				enemyObject.AddSpawnValues(this, indexNum);
 				setToActive(instantiatedObject, false);
 			} else {
-				MenuPlayer checkType3 = (MenuPlayer)instantiatedObject.GetComponent(typeof(MenuPlayer));
-				if (checkType3 != null) {
-					checkType3.AddSpawnValues(this, indexNum);
+				MenuPlayer menuPlayer = (MenuPlayer)instantiatedObject.GetComponent(typeof(MenuPlayer));
+				if (menuPlayer != null) {
+					menuPlayer.AddSpawnValues(this, indexNum);
 					setToActive(instantiatedObject, false);
 				}
 			}

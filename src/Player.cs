@@ -194,12 +194,12 @@ public class Player : MonoBehaviour {
         direction *= (mySpeed * Time.deltaTime);
 
         if(!isColliding) {
-            float tempFloat;
-            AnimSet.OrientationEnum soe = AnimController.getOrientation(oldPos, thisTransform.position, out tempFloat);
-            if(soe != lastOrientation) {
+            float angle;
+            AnimSet.OrientationEnum orientation = AnimController.getOrientation(oldPos, thisTransform.position, out angle);
+            if(orientation != lastOrientation) {
                 if((moveVector.magnitude >= 0.4f) || (moveVector.magnitude >= 0.1f && lastOrientation == AnimSet.OrientationEnum.None)) {
-                    AnimController.Instance.PlayAnim(SnailPackedSprite, GameEnums.AnimEventEnum.Fly, soe);
-                    lastOrientation = soe;
+                    AnimController.Instance.PlayAnim(SnailPackedSprite, GameEnums.AnimEventEnum.Fly, orientation);
+                    lastOrientation = orientation;
                 }
                 else {
                     AnimController.Instance.PlayAnim(SnailPackedSprite, GameEnums.PlayerAnimEnum.Idle);

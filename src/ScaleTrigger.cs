@@ -24,10 +24,10 @@ public class ScaleTrigger : Trigger {
 	
 	void OnCollisionEnter(Collision collision) {
 		GameObject root = collision.gameObject.transform.root.gameObject;
-		Collectable thisType = (Collectable)root.GetComponent(typeof(Collectable));
-		if (thisType != null) {
+		Collectable collectable = (Collectable)root.GetComponent(typeof(Collectable));
+		if (collectable != null) {
 			addWeight(root.rigidbody.mass);
-			thisType.CallDestroy();
+			collectable.CallDestroy();
 		}
 	}
 	

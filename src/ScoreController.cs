@@ -64,14 +64,14 @@ public class ScoreController : MonoBehaviour {
 		GameStateController.SetCollectedStars(myGameState.StarsCollectedCombined);
 	}
 	internal void GameOverWon(Transform gotoTrans, float animTime, LevelComplete lvlCompleteScript) {
-		float newFixedDeltaTime = 1f;
-		playerObj.DoLevelComplete(gotoTrans.position, animTime + newFixedDeltaTime,lvlCompleteScript);
-		GameoverWonHelper(animTime, newFixedDeltaTime);
+		float newTimeScale = 1f;
+		playerObj.DoLevelComplete(gotoTrans.position, animTime + newTimeScale,lvlCompleteScript);
+		GameoverWonHelper(animTime, newTimeScale);
 	}
 	internal void GameOverWon(Transform gotoTrans, float animTime, LevelCompleteFinal lvlCompleteScript) {
-		float newFixedDeltaTime = 1f;
-		playerObj.DoLevelComplete(gotoTrans.position, animTime + newFixedDeltaTime,lvlCompleteScript);
-		GameoverWonHelper(animTime, newFixedDeltaTime);
+		float newTimeScale = 1f;
+		playerObj.DoLevelComplete(gotoTrans.position, animTime + newTimeScale,lvlCompleteScript);
+		GameoverWonHelper(animTime, newTimeScale);
 	}
 	private void GameoverWonHelper (float animTime, float newTimeScale){
 		Joystick joystickScript = (Joystick)FindObjectOfType(typeof(Joystick));
@@ -177,8 +177,8 @@ public class ScoreController : MonoBehaviour {
 	private IEnumerator BringInFinalScorePanel(float NextPanelWait,LevelState thisLevelState, GameState gameState){
 		yield return new WaitForSeconds(NextPanelWait);
 		thisGuiController.BringIn(GuiController.UIManagerEnum.LevelCompleteScorePanel,UIPanelManager.MENU_DIRECTION.Forwards);
-		SubMenuGameOver SMGO = (SubMenuGameOver)FindObjectOfType(typeof(SubMenuGameOver));
-		SMGO.ScorePanel.Initiate(NextPanelWait/2.0f);
+		SubMenuGameOver gameOverMenu = (SubMenuGameOver)FindObjectOfType(typeof(SubMenuGameOver));
+		gameOverMenu.ScorePanel.Initiate(NextPanelWait/2.0f);
 		StartCoroutine(BringInFinalPopUpPanel(NextPanelWait,thisLevelState, gameState));
 	}
 

@@ -244,9 +244,9 @@ public partial class WindArea : MonoBehaviour {
 
     float getAngleOfPlayer(Vector3 closestObject, Vector3 adjescentObject, Vector3 affecteePosition)
     {
-        Vector3 dirCloseBonus = closestObject - affecteePosition;
-        Vector3 dirNextBonus = adjescentObject - affecteePosition;
-        return Vector3.Angle(dirCloseBonus, dirNextBonus);
+        Vector3 dirToClosest = closestObject - affecteePosition;
+        Vector3 dirToAdjescent = adjescentObject - affecteePosition;
+        return Vector3.Angle(dirToClosest, dirToAdjescent);
     }
     
     float getDist(Vector3 pointPosition, Vector3 affecteePosition)
