@@ -99,7 +99,7 @@ public class AchievementDelegateClass {
 		foreach (LevelState thisLevelState in gameState.levelStates)
 		{
 			if(thisLevelState.Season ==1){
-				if((int)thisLevelState.medalInfo.Pickups < 4 || (int)thisLevelState.medalInfo.Time <4){
+				if(thisLevelState.medalInfo.Pickups < MedalInfo.medalEnum.GOLD || thisLevelState.medalInfo.Time < MedalInfo.medalEnum.GOLD){
 					return false;
 				}
 			}

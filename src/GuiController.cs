@@ -56,9 +56,7 @@ public class GuiController : MonoBehaviour
 
     public void SetCollected(int _collected, int _maxCollected)
     {
-        string toSet = string.Format("{0} / {1}", _collected, _maxCollected);
-        GUI_Collected.Text = toSet;
-        string.Format(toSet);
+        GUI_Collected.Text = string.Format("{0} / {1}", _collected, _maxCollected);
     }
 
 
@@ -140,35 +138,35 @@ public class GuiController : MonoBehaviour
         if (_UIManagerEnum == UIManagerEnum.Achievement)
         {
             MyGameAudio.PlayAudio(GameAudio.soundTypeEnum.Achievement, false, false, Vector3.zero, true);
-            AchievementPanelManager.BringIn((UIPanelBase)AchievementPanel, _Direction);
+            AchievementPanelManager.BringIn(AchievementPanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.LevelCompletePopUpPanel)
         {
-            AchievementPanelManager.BringIn((UIPanelBase)LevelCompletePopUpPanel, _Direction);
+            AchievementPanelManager.BringIn(LevelCompletePopUpPanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.LevelCompleteStarPanel)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)LevelCompleteStarPanel, _Direction);
+            GameOverPanelManager.BringIn(LevelCompleteStarPanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.LevelCompleteTimePanel)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)LevelCompleteTimePanel, _Direction);
+            GameOverPanelManager.BringIn(LevelCompleteTimePanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.LevelCompleteScorePanel)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)LevelCompleteScorePanel, _Direction);
+            GameOverPanelManager.BringIn(LevelCompleteScorePanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.Loading)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)LoadingPanel, _Direction);
+            GameOverPanelManager.BringIn(LoadingPanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.ChallengeComplete)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)ChallengeCompletePanel, _Direction);
+            GameOverPanelManager.BringIn(ChallengeCompletePanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.ChoosePlayStyle)
         {
-            GameOverPanelManager.BringIn((UIPanelBase)ChoosePlayStylePanel, _Direction);
+            GameOverPanelManager.BringIn(ChoosePlayStylePanel, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.GameUI)
         {
@@ -178,7 +176,7 @@ public class GuiController : MonoBehaviour
             }
             else
             {
-                GameOverPanelManager.BringIn((UIPanelBase)GameUIPanel, _Direction);
+                GameOverPanelManager.BringIn(GameUIPanel, _Direction);
                 
             }
         }

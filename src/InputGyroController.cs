@@ -48,14 +48,10 @@ public class InputGyroController : MonoBehaviour
 
     public void SetDeviceUpVector(GameEnums.PlayerPrefInputEnum _chosenOrientation)
     {
-        Vector3 newUp;
-        newUp = new Vector3();
         chosenOrientation = _chosenOrientation;
 
         sensitivityAdjust = 4;
-        newUp = getNewUp();
-
-        startForce = newUp;
+        startForce = getNewUp();
         initUpDown = Mathf.Atan(startForce.x / startForce.z);
         if (startForce.z >= 0)
         {

@@ -49,7 +49,7 @@ public static class JointController
 
         if (jointTypeEnum == GameEnums.JointTypeEnum.ConfigurableRock)
         {
-            returnJoint.anchor = new Vector3(0, 0f, 0);
+            returnJoint.anchor = Vector3.zero;
             returnJoint.axis = new Vector3(0, 0, 1);
 
             //The larger the value, the stronger the spring.
@@ -60,7 +60,7 @@ public static class JointController
         }
         else if (jointTypeEnum == GameEnums.JointTypeEnum.ConfigurableRoller)
         {
-            returnJoint.anchor = new Vector3(0, 0, 0);
+            returnJoint.anchor = Vector3.zero;
             returnJoint.axis = new Vector3(0, 0, 1);
 
             returnJoint.spring = 15;

@@ -14,8 +14,7 @@ public class LavaBo : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        Vector2 down = new Vector2(1, 0);
-        LavaMat.mainTextureOffset = LavaMat.mainTextureOffset-down*Layer1Speed*Time.deltaTime*-1;
+        LavaMat.mainTextureOffset = LavaMat.mainTextureOffset-Vector2.right*Layer1Speed*Time.deltaTime*-1;
     }
 	
 }

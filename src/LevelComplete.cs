@@ -47,6 +47,6 @@ public class LevelComplete : MonoBehaviour {
 
 	internal void PlayCageDestroySound ()
 	{
-		MyGameAudio.PlayAudio(GameAudio.soundTypeEnum.TakeDamage,false,false,new Vector3(0,0,0),false); 
+		MyGameAudio.PlayAudio(GameAudio.soundTypeEnum.TakeDamage,false,false,Vector3.zero,false); 
 	}
 }

@@ -45,7 +45,7 @@ public class LevelCompleteFinal : MonoBehaviour {
 	internal void PlayCageDestroySound ()
 	{
 		// Reuses the TakeDamage sound as the cage-break sound.
-		MyGameAudio.PlayAudio(GameAudio.soundTypeEnum.TakeDamage,false,false,new Vector3(0,0,0),false); 
+		MyGameAudio.PlayAudio(GameAudio.soundTypeEnum.TakeDamage,false,false,Vector3.zero,false); 
 
 	}
 }

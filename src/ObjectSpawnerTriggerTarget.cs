@@ -96,7 +96,7 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget {
 		gameObjectToActivate.active = boolValue;
 		if (boolValue == true) {
 			if (!this.ObjectsToSpawnAreKinematic) {
-				gameObjectToActivate.rigidbody.rotation = Quaternion.Euler(Vector3.zero);
+				gameObjectToActivate.rigidbody.rotation = Quaternion.identity;
 				gameObjectToActivate.rigidbody.velocity = Vector3.zero;
 				gameObjectToActivate.rigidbody.WakeUp();
 				if (this.ForceVector != Vector2.zero) {
@@ -131,7 +131,7 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget {
 	
 	public virtual void ResetSpawnedObject(int mySpawnerPoolIndex) {
 		if (!this.ObjectsToSpawnAreKinematic) {
-			objectPool[mySpawnerPoolIndex].rigidbody.rotation = Quaternion.Euler(Vector3.zero);
+			objectPool[mySpawnerPoolIndex].rigidbody.rotation = Quaternion.identity;
 			objectPool[mySpawnerPoolIndex].rigidbody.velocity = Vector3.zero;
 			objectPool[mySpawnerPoolIndex].rigidbody.Sleep();	
 		}		

@@ -78,7 +78,6 @@ public class Projectile : EnemyObject {
         }
         else if (newCollider.gameObject.GetComponent<Bounce>() != null)
         {
-            Quaternion rot = Quaternion.FromToRotation(orientation, newCollider.transform.up);
             orientation = Vector3.Reflect(orientation, newCollider.transform.up).normalized;
         }
         else

@@ -16,7 +16,7 @@ public class ScaleTrigger : Trigger {
 	}
 	
 	private void removeWeight(float weight) {
-		currentWeight += -weight;
+		currentWeight -= weight;
 		if (currentWeight < WeightNeededToActivate && currentWeight + weight >= WeightNeededToActivate) {
 			UnTriggerMe();
 		}

@@ -75,7 +75,7 @@ public class ScoreController : MonoBehaviour {
 	}
 	private void GameoverWonHelper (float animTime, float newTimeScale){
 		Joystick joystickScript = (Joystick)FindObjectOfType(typeof(Joystick));
-                if ((bool)joystickScript) {
+                if (joystickScript) {
                     joystickScript.Deactivate();
                 }
 

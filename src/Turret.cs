@@ -57,7 +57,7 @@ public class Turret : EnemyObject {
 		if (CanRotate) {
 			if (withinRange) {
 				Vector3 differenceVector = (mountTransform.position - playerTransform.position);
-		        float rotation_z = Mathf.Atan2(differenceVector.x, differenceVector.y) * 180 / Mathf.PI;
+		        float rotation_z = Mathf.Atan2(differenceVector.x, differenceVector.y) * Mathf.Rad2Deg;
 		        Quaternion qTo = Quaternion.Euler(0.0f, 0.0f, -rotation_z);
 		        thisTransform.rotation = Quaternion.Slerp(thisTransform.rotation, qTo, rotationSpeed * Time.deltaTime);
 				decideWhetherToShoot();
@@ -71,7 +71,7 @@ public class Turret : EnemyObject {
 	void decideWhetherToShoot() {
 		Vector3 vA = (muzzleTransform.position - this.transform.position).normalized;
 		Vector3 vB = (playerTransform.position - this.transform.position).normalized;
-		if ((180/Mathf.PI)*Mathf.Acos(Mathf.Clamp(Vector3.Dot(vA, vB), -1f, 1f)) < ShootAngle) {	
+		if (Mathf.Rad2Deg*Mathf.Acos(Mathf.Clamp(Vector3.Dot(vA, vB), -1f, 1f)) < ShootAngle) {	
 			if (!isShooting) {
 				if(Time.time - lastShotTime > ShotIntervalInSeconds) {
             		StartCoroutine(startShooting());
@@ -100,7 +100,7 @@ public class Turret : EnemyObject {
 		lastShotTime = Time.time;
 		
 		int layerMask11 = 1 << 11;
-		Vector2 difference = (Vector2)(playerTransform.position - muzzleTransform.position);
+		Vector2 difference = playerTransform.position - muzzleTransform.position;
         Ray ray = new Ray(muzzleTransform.position, difference);
 		if (!Physics.Raycast(ray, difference.magnitude, layerMask11)) {
 	        loadProjectileAndFire();
@@ -126,7 +126,7 @@ public class Turret : EnemyObject {
 	}
 	
 	Vector2 getShotOrientation() {
-		return (Vector2)(muzzleTransform.position - thisTransform.position).normalized;
+		return (muzzleTransform.position - thisTransform.position).normalized;
 	}
 	
 	/* TriggerCallers */
