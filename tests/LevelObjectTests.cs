@@ -154,7 +154,7 @@ public class LevelObjectTests {
 		return turret;
 	}
 
-	// Job 15: switches and doors.
+	// Switches and doors.
 	[Fact]
 	public void ColorSwitchOpensItsDoorAndClosesItAgain() {
 		ColorTrigger trigger = null;
@@ -245,7 +245,7 @@ public class LevelObjectTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 16: spawners.
+	// Spawners.
 	[Fact]
 	public void SpawnerLaunchesItsPooledObjectsWithItsForceUntilNumToSpawn() {
 		ObjectSpawnerTriggerTarget spawner = null;
@@ -332,7 +332,7 @@ public class LevelObjectTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 19: turrets.
+	// Turrets.
 	[Fact]
 	public void TurretTurnsToThePlayerInRangeAndShootsHisShieldOff() {
 		Turret turret = null;
@@ -382,7 +382,7 @@ public class LevelObjectTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 20: objects and breaking.
+	// Objects and breaking.
 	[Fact]
 	public void RollerBreaksAnIceWallAndExplodesOnAnotherRoller() {
 		RollerCollectable roller = null, other = null;

@@ -30,7 +30,7 @@ public class MovementTests {
 		return wind;
 	}
 
-	// Job 17: moving things.
+	// Moving things.
 	[Fact]
 	public void PlatformMovesBetweenItsPointsWithItsDelaysSoundsAndNotice() {
 		LinearMovement platform = null;
@@ -107,7 +107,7 @@ public class MovementTests {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Job 18: wind.
+	// Wind.
 	[Fact]
 	public void WindPushesThePlayerAlongItsPathUntilHeLeaves() {
 		Player player = SceneHelper.Spawned(p => Wind(20, 0, 0, 1));

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class InputJobsTests {
+public class InputTests {
 
 	/// <summary>A fresh game on that platform with that style saved, the device held at rest for
 	/// Normal, the level loaded with an on-screen stick and a gyro, and the player spawned.</summary>

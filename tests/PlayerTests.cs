@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class PlayerJobsTests {
+public class PlayerTests {
 
 	static bool near(Vector3 a, Vector3 b) {
 		return Vector3.Distance(a, b) < 0.01f;
