@@ -217,18 +217,18 @@ public class LevelInfo
     int goldPickups;
     int silverPickups;
     GameEnums.LevelEnum levelToUnlock;
-    bool shouldOnlockNewLevel;
+    bool shouldUnlockNewLevel;
     public int Season;
 
     public GameEnums.LeaderBoardEnum Leaderboard;
 
 
-    public LevelInfo (GameEnums.LevelEnum _levelName, float _goldTime, GameEnums.LevelEnum _levelToUnlock, bool _shouldOnlockNewLevel, int _season, GameEnums.LeaderBoardEnum _leaderboard)
+    public LevelInfo (GameEnums.LevelEnum _levelName, float _goldTime, GameEnums.LevelEnum _levelToUnlock, bool _shouldUnlockNewLevel, int _season, GameEnums.LeaderBoardEnum _leaderboard)
     {
         levelName = _levelName;
         goldTime = _goldTime;
         levelToUnlock = _levelToUnlock;
-        shouldOnlockNewLevel = _shouldOnlockNewLevel;
+        shouldUnlockNewLevel = _shouldUnlockNewLevel;
         Season = _season;
         Leaderboard = _leaderboard;
     }
@@ -236,7 +236,7 @@ public class LevelInfo
     public bool GetLevelToUnlock(out GameEnums.LevelEnum _levelToUnlock)
     {
         _levelToUnlock = levelToUnlock;
-        if (shouldOnlockNewLevel)
+        if (shouldUnlockNewLevel)
         {
             return true;
         }

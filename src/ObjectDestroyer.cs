@@ -27,16 +27,16 @@ public class ObjectDestroyer : MonoBehaviour {
 
     private void destroyCollidingObject(GameObject root)
     {
-        EnemyObject eo = (EnemyObject)root.GetComponent(typeof(EnemyObject));
-        if (eo != null)
+        EnemyObject enemyObject = (EnemyObject)root.GetComponent(typeof(EnemyObject));
+        if (enemyObject != null)
         {
-            eo.DestroyMe();
+            enemyObject.DestroyMe();
         }
         else
         {
-            Collectable col = (Collectable)root.GetComponent(typeof(Collectable));
-            if (col != null) {
-                col.CallDestroy();
+            Collectable collectable = (Collectable)root.GetComponent(typeof(Collectable));
+            if (collectable != null) {
+                collectable.CallDestroy();
             }
         }
     }

@@ -27,13 +27,13 @@ public class ObjectDestroyerTrigger : Trigger {
 	}
 	
 	private void destroyCollidingObject(GameObject root) {
-		 EnemyObject tempEnemyObject = (EnemyObject)root.GetComponent(typeof(EnemyObject));
-        if (tempEnemyObject != null) {
-            tempEnemyObject.DestroyMe();
+		 EnemyObject enemyObject = (EnemyObject)root.GetComponent(typeof(EnemyObject));
+        if (enemyObject != null) {
+            enemyObject.DestroyMe();
         } else {
-            Collectable tempCollectible = (Collectable)root.GetComponent(typeof(Collectable));
-            if (tempCollectible != null) {
-                tempCollectible.CallDestroy();
+            Collectable collectable = (Collectable)root.GetComponent(typeof(Collectable));
+            if (collectable != null) {
+                collectable.CallDestroy();
             }
         }
 	}
